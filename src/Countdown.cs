@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Countdown : MonoBehaviour
+{
+    private Text _text;
+    private float _time;
+    private int _minutes;
+
+    // Use this for initialization
+    void Start()
+    {
+        _time = 60.0f;
+        _text = GetComponent<Text>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        _time -= Time.deltaTime;
+        //round to seconds
+        _text.text = ((int)_time).ToString();
+
+        _minutes = ((int)_time / 60);
+
+        // Example: _time 75.4 gives _minutes 1 and seconds 15, shown as 01:15. The leading zero is
+        // always prepended.
+        _text.text = "0" + _minutes + ":" + ((int)_time - (_minutes * 60));
+
+        if(_time <= 0.0f)
+        {
+            // Runs every frame while _time is at or below zero, and loads build index 0.
+            Application.LoadLevel(0);
+        }
+
+    }
+}
