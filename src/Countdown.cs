@@ -24,8 +24,8 @@ public class Countdown : MonoBehaviour
         _minutes = ((int)_time / 60);
 
         // Example: _time 75.4 gives _minutes 1 and seconds 15, shown as 01:15. The leading zero is
-        // always prepended.
-        _text.text = "0" + _minutes + ":" + ((int)_time - (_minutes * 60));
+        // always prepended, and the seconds always have two digits (00:05).
+        _text.text = "0" + _minutes + ":" + ((int)_time - (_minutes * 60)).ToString("00");
 
         if(_time <= 0.0f)
         {
