@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class ClassTests : SceneTest
+{
+    [Fact] // J4, and a student in view does not throw
+    public void HitStudentsThrowAmmoOnlyWhileThePlayerLooksAway()
+    {
+        Run("hit Ball Student1");
+        var ammo = ThrownAmmo(660);
+        Assert.NotEmpty(ammo);
+        // Student1 stands behind the player and throws toward +z; Student2 is in view and holds back.
+        Assert.All(ammo, a => Assert.True(a.GetComponent<Rigidbody>().velocity.z > 0));
+    }
+
+    [Fact] // J5
+    public void AHitStudentTurnsAtOnceHoldsAndTurnsBack()
+    {
+        var student = Find("Student2").transform;
+        Run("hit Ball Student2", "frames 1");
+        Assert.NotEqual(0, student.rotation.eulerAngles.y);
+        Run("frames 20");
+        Assert.Equal(18.43, student.rotation.eulerAngles.y, 1);
+        for (int i = 0; i < 3000 && student.rotation.eulerAngles.y != 0; i++)
+            Run("frames 1");
+        Assert.Equal(0, student.rotation.eulerAngles.y);
+    }
+
+    [Fact] // J6
+    public void TheTeacherWalksAndConfiscatesWhatHitsHim()
+    {
+        var teacher = Find("Teacher").transform;
+        var confiscated = Find("Confiscated").transform;
+        Run("frames 300");
+        Assert.NotEqual(new Vector3(0, 0, 8), teacher.position);
+        Run("hit Ball Teacher", "frames 1");
+        Assert.Null(Find("Ball"));
+        Assert.True(confiscated.localScale.x < 0);
+        var position = teacher.position;
+        Run("frames 10");
+        Assert.Equal(position, teacher.position);
+        Thread.Sleep(2100);
+        Run("frames 1");
+        Assert.Equal(Vector3.zero, confiscated.localScale);
+    }
+
+    [Fact] // J7
+    public void TheBoardShowsAQuestionAndThePaperGetsANumberedBlockPerAnswer()
+    {
+        Classroom.Paced = true;
+        Run("frames 40");
+        var shown = Get<TextMesh>("Board").text;
+        Assert.InRange(shown.Count(c => c == '\n'), 1, 10);
+        var question = Get<Questions>("Board").AllQuests.Single(q => Flat(q.Quest + string.Concat(q.Answers)).EndsWith(Flat(shown)));
+        var blocks = GameObject.FindGameObjectsWithTag("Answer");
+        Assert.All(blocks, b => Assert.Equal(Find("Paper").transform, b.transform.parent));
+        Assert.Equal(Enumerable.Range(1, question.Answers.Count).Select(i => i.ToString()), blocks.Select(b => b.GetComponent<TextMesh>().text));
+    }
+
+    static string Flat(string text) => string.Join(" ", text.Split(new[] { ' ', '\n' }, System.StringSplitOptions.RemoveEmptyEntries));
+
+    [Fact]
+    public void QuestionsParsesItsFileAndWrapsLongLines()
+    {
+        var questions = Get<Questions>("Board");
+        var file = System.IO.Path.GetTempFileName();
+        File.WriteAllText(file, "Q. a - one.  x. b - two. tail\n");
+        questions.AllQuests.Clear();
+        Call(questions, "Load", file);
+        var parsed = Assert.Single(questions.AllQuests);
+        Assert.Equal("Q", parsed.Quest);
+        Assert.Equal(new[] { " a - one", " b - two" }, parsed.Answers);
+        Assert.Equal(new[] { " ab cd", "ef" }, (List<string>)Call(questions, "Wrap", "ab cd ef", 6));
+    }
+
+    static object Call(object target, string method, params object[] args) =>
+        target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
+}
