@@ -29,7 +29,7 @@ public class Path : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        forward = transform.position + transform.forward * 10;         //create a direction vector
+        forward = transform.forward * 10;         //create a direction vector
         // The ray starts one unit up along the local up axis, so it does not begin inside the
         // teacher's own collider.
         castStart = transform.position + transform.up;                  //this is to avoid being inside a collider 
@@ -46,8 +46,8 @@ public class Path : MonoBehaviour
                 // it the opposite way.
                 if (objectHit.collider.tag == "LeftEnd")     //if its the left end go right
                 {
-                    //if the distance from the end is zero then spin
-                    if (Vector3.Distance(transform.position, rightEnd) <= 0)
+                    //if the end is within one step then spin
+                    if (Vector3.Distance(transform.position, rightEnd) <= _moveSpeed)
                     {
                         spin = true;
                     }
@@ -56,20 +56,20 @@ public class Path : MonoBehaviour
                         spin = false;
                         // The step is _moveSpeed per frame and is not scaled by deltaTime, so
                         // travel speed follows the frame rate.
-                        transform.Translate(transform.right * _moveSpeed);
+                        transform.Translate(Vector3.right * _moveSpeed);
                     }
                 }
 
                 if (objectHit.collider.tag == "RightEnd")    //else go left
                 {
-                    if (Vector3.Distance(transform.position, leftEnd) <= 0)
+                    if (Vector3.Distance(transform.position, leftEnd) <= _moveSpeed)
                     {
                         spin = true;
                     }
                     else
                     {
                         spin = false;
-                        transform.Translate(-transform.right * _moveSpeed);
+                        transform.Translate(-Vector3.right * _moveSpeed);
                     }
 
                 }

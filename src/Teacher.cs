@@ -32,7 +32,7 @@ public class Teacher : MonoBehaviour
     void Update()
     {
             
-        forward = transform.position + transform.forward * 10; // forward vector used for the raycast
+        forward = transform.forward * 10; // forward vector used for the raycast
         castStart = transform.position + transform.up;  // the raycast will cast for another object from the top of the teachers head
         // While the timer runs the teacher spins twice as fast as a normal turn, and the raycast
         // below is skipped so he neither walks nor changes spin.
@@ -51,8 +51,6 @@ public class Teacher : MonoBehaviour
                 _timer.Reset();
             }
         }
-        // The direction argument is a world position (own position plus ten units ahead), so the
-        // ray's real direction depends on where the teacher stands.
         if (Physics.Raycast(castStart, forward, out objectHit, 10) && !(_timer.IsRunning))
 
         {
@@ -61,28 +59,27 @@ public class Teacher : MonoBehaviour
             {
                 if (objectHit.collider.tag == "LeftEnd") // if the end of his path is the leftEnd
                 {
-                    // Distance is never negative, so this branch is reached only when he stands
-                    // exactly on that end; otherwise he keeps moving.
-                    if (Vector3.Distance(transform.position, rightEnd) <= 0)
+                    // Within one step of that end he counts as there; otherwise he keeps moving.
+                    if (Vector3.Distance(transform.position, rightEnd) <= _moveSpeed)
                     {
                         spin = true;  // then he wont move but turn around
                     }
                     else
                     {
                         spin = false; // then he will move to his destination
-                        transform.Translate(transform.right * _moveSpeed);
+                        transform.Translate(Vector3.right * _moveSpeed);
                     }
                 }
                 if (objectHit.collider.tag == "RightEnd") // if the end of his path is the rightEnd
                 {
-                    if (Vector3.Distance(transform.position, leftEnd) <= 0)
+                    if (Vector3.Distance(transform.position, leftEnd) <= _moveSpeed)
                     {
                         spin = true;  // then he wont move but turn around
                     }
                     else
                     {
                         spin = false; // then he will move to his destination
-                        transform.Translate(-transform.right * _moveSpeed);
+                        transform.Translate(-Vector3.right * _moveSpeed);
                     }
                 }
             }

@@ -36,8 +36,13 @@ public class ClassTests : SceneTest
     {
         var teacher = Find("Teacher").transform;
         var confiscated = Find("Confiscated").transform;
-        Run("frames 300");
-        Assert.NotEqual(new Vector3(0, 0, 8), teacher.position);
+        // He turns until the ray along his facing meets LeftEnd (yaw 288 to 306), then steps along his right.
+        for (int i = 0; i < 300 && teacher.position == new Vector3(0, 0, 8); i++)
+            Run("frames 1");
+        Assert.InRange(teacher.rotation.eulerAngles.y, 288, 306);
+        var step = teacher.position;
+        Run("frames 1");
+        Near(teacher.right * 0.02f, teacher.position - step);
         Run("hit Ball Teacher", "frames 1");
         Assert.Null(Find("Ball"));
         Assert.True(confiscated.localScale.x < 0);
