@@ -115,10 +115,11 @@ public class Questions : MonoBehaviour {
     private TextMesh mesh;
     System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
     private List <string> Eventlog = new List<string>();
-    GameObject[] AnswersPos = GameObject.FindGameObjectsWithTag("Answer");
+    GameObject[] AnswersPos;
 
     void Awake()
     {
+        AnswersPos = GameObject.FindGameObjectsWithTag("Answer");
         // An object tagged Paper must exist at Awake. Blocks spawn 0.04 above it and 0.1 along z.
         _spawnPos = GameObject.FindGameObjectWithTag("Paper").transform.position + new Vector3(0.0f, 0.04f,  0.1f);
     }

@@ -75,7 +75,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            var component = Add(new T());
+            var component = Add(Engine.Construct(() => new T()));
             Engine.Wake(this);
             return component;
         }
@@ -129,7 +129,7 @@ namespace UnityEngine
             copy.transform.rotation = original.transform.rotation;
             copy.transform.localScale = original.transform.localScale;
             foreach (var component in original.components.Skip(1))
-                map[component] = copy.Add((Component)Activator.CreateInstance(component.GetType()));
+                map[component] = copy.Add(Engine.Construct(() => (Component)Activator.CreateInstance(component.GetType())));
             foreach (var child in original.transform.children)
                 Clone(child.gameObject, map).transform.parent = copy.transform;
             return copy;
