@@ -140,12 +140,10 @@ public class Questions : MonoBehaviour {
 	void Update () 
 	{
 		// The stopwatch keeps running across frames and is reset after each passing check.
-		// Elapsed.Milliseconds is only the 0 to 999 millisecond part of the elapsed time, and it
-		// is compared directly with _scrollTime.
 		sw.Start();
 
-		//new lines are read after the scroll time has passed
-		if (sw.Elapsed.Milliseconds > _scrollTime) 
+		//new lines are read after the scroll time (in seconds) has passed
+		if (sw.Elapsed.TotalSeconds > _scrollTime) 
 		{
 
 			if (line < Eventlog.Count) 

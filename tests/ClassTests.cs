@@ -58,10 +58,13 @@ public class ClassTests : SceneTest
     public void TheBoardShowsAQuestionAndThePaperGetsANumberedBlockPerAnswer()
     {
         Classroom.Paced = true;
-        Run("frames 40");
+        Run("frames 60");
+        Assert.Equal("", Get<TextMesh>("Board").text);
+        // A line shows once the scroll time (2 s) has passed.
+        Run("frames 80");
         var shown = Get<TextMesh>("Board").text;
-        Assert.InRange(shown.Count(c => c == '\n'), 1, 10);
-        var question = Get<Questions>("Board").AllQuests.Single(q => Flat(q.Quest + string.Concat(q.Answers)).EndsWith(Flat(shown)));
+        Assert.Equal(1, shown.Count(c => c == '\n'));
+        var question = Get<Questions>("Board").AllQuests.First(q => Flat(q.Quest + string.Concat(q.Answers)).StartsWith(Flat(shown)));
         var blocks = GameObject.FindGameObjectsWithTag("Answer");
         Assert.All(blocks, b => Assert.Equal(Find("Paper").transform, b.transform.parent));
         Assert.Equal(Enumerable.Range(1, question.Answers.Count).Select(i => i.ToString()), blocks.Select(b => b.GetComponent<TextMesh>().text));
