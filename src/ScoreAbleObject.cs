@@ -29,8 +29,8 @@ public class ScoreAbleObject : MonoBehaviour {
 
 
     /// <summary>
-    /// The first hit always adds Score. For a multi-score target, a hit also adds Score whenever no
-    /// delay is running, and then starts the delay.
+    /// The first hit on a single-score target adds Score. For a multi-score target, a hit adds Score
+    /// whenever no delay is running, and then starts the delay.
     /// </summary>
     public void OnScore()
     {
@@ -38,7 +38,8 @@ public class ScoreAbleObject : MonoBehaviour {
         {
             AlreadyScored = true;
             //score!
-           _sc.AddToScore(Score);
+            if (CanScoreMultiple == false)
+               _sc.AddToScore(Score);
         }
 
         if(CanScoreMultiple == true && delayRunning == false)

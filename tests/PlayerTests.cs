@@ -48,11 +48,10 @@ public class PlayerTests : SceneTest
         ThrowBall();
         Run("hit Ball Target", "hit Ball Target");
         Assert.Equal("10", Get<Text>("Score").text);
-        // The first hit on a multi-score target adds its points twice (ScoreAbleObject.OnScore).
         Run("hit Ball Bin", "hit Ball Bin");
-        Assert.Equal("20", Get<Text>("Score").text);
+        Assert.Equal("15", Get<Text>("Score").text);
         Run("frames 31", "hit Ball Bin");
-        Assert.Equal("25", Get<Text>("Score").text);
+        Assert.Equal("20", Get<Text>("Score").text);
     }
 
     [Fact]
