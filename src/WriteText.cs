@@ -46,12 +46,8 @@ public class WriteText : MonoBehaviour
             _rayPoint.x *= _tex.width;
             _rayPoint.y *= _tex.height;
 
-            if (rayForTexture && Input.GetMouseButton(0))
-            {
-                // Held mouse button flips writing on every fifth frame while the ray hits
-                // something, so holding alternates drawing on and off.
-                _isWriting = !_isWriting;
-            }
+            // Writing lasts while the mouse button is held and the ray hits something.
+            _isWriting = rayForTexture && Input.GetMouseButton(0);
 
             if (_isWriting && rayForTexture)
             {

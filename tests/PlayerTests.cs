@@ -87,11 +87,15 @@ public class PlayerTests : SceneTest
     [Fact] // J8
     public void HoldingTheButtonOnThePaperDrawsIntoACopyOfItsTexture()
     {
-        Run("down 1", "frames 1", "mouse 400 0", "frames 11", "up 1", "mouse 400 300", "frames 1");
-        Run("down 0", "frames 10", "down 1", "frames 1", "mouse 410 300", "frames 10", "up 1", "up 0");
+        Run("down 1", "frames 1", "mouse 400 0", "frames 11", "up 1", "mouse 400 300", "frames 10");
+        // The look sweeps across the paper while the left button is held: one unbroken stroke.
+        Run("down 0", "frames 5", "down 1", "frames 1", "mouse 480 300", "frames 40", "up 1", "up 0");
         var texture = (Texture2D)Get<Renderer>("Paper").material.mainTexture;
         Assert.Equal("Paper(Clone)", texture.name);
-        Assert.Contains(texture.GetPixels(), c => c.r == 0 && c.g == 0 && c.b == 0);
+        var pixels = texture.GetPixels();
+        var columns = Enumerable.Range(0, 64).Where(x => Enumerable.Range(0, 64).Any(y => pixels[y * 64 + x].r == 0 && pixels[y * 64 + x].b == 0)).ToList();
+        Assert.InRange(columns.Count, 20, 64);
+        Assert.Equal(Enumerable.Range(columns[0], columns.Count), columns);
     }
 
     [Fact]
