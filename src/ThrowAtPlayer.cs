@@ -76,6 +76,7 @@ public class ThrowAtPlayer : MonoBehaviour
         CancelInvoke();
 
         StopAllCoroutines();
+        _isActive = false;
     }
 
     private void Awake()
