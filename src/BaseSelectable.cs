@@ -95,9 +95,8 @@ public class BaseSelectable : MonoBehaviour {
 
     public void OnFocusEnd()
     {
-        // Restores the focus slot from the slot before it. For a mesh that started with one
-        // material, that slot holds the original material 0.
-        _mats[_focusedMaterialIndex] = _mats[_focusedMaterialIndex - 1]; 
+        // Restores the focus slot to material 0, the one Awake duplicated into it.
+        _mats[_focusedMaterialIndex] = _mats[0]; 
         GetComponent<MeshRenderer>().materials = _mats;
     }
 
