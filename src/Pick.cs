@@ -117,6 +117,7 @@ public class Pick : MonoBehaviour {
                     body.AddForce(LookDirection * _throwStrength + new Vector3(0, 40, 0), ForceMode.Acceleration);
                     body.GetComponent<BaseSelectable>().wasThrownByPlayer = true;
                 }
+                _selectedActor.OnFocusEnd();
                 _selectedActor = null;
             }
         }
