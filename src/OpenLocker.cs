@@ -33,6 +33,7 @@ public class OpenLocker : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        _isOpening = true;
+        // A door that is already open stays as it is.
+        _isOpening = _currentAnlge < 140;
     }
 }
