@@ -8,7 +8,7 @@ using Xunit;
 
 public class ClassTests : SceneTest
 {
-    [Fact] // J4, and a student in view does not throw
+    [Fact]
     public void HitStudentsThrowAmmoOnlyWhileThePlayerLooksAway()
     {
         Run("hit Ball Student1");
@@ -18,7 +18,7 @@ public class ClassTests : SceneTest
         Assert.All(ammo, a => Assert.True(a.GetComponent<Rigidbody>().velocity.z > 0));
     }
 
-    [Fact] // J5
+    [Fact]
     public void AHitStudentTurnsAtOnceHoldsAndTurnsBack()
     {
         var student = Find("Student2").transform;
@@ -31,7 +31,7 @@ public class ClassTests : SceneTest
         Assert.Equal(0, student.rotation.eulerAngles.y);
     }
 
-    [Fact] // J6
+    [Fact]
     public void TheTeacherWalksAndConfiscatesWhatHitsHim()
     {
         var teacher = Find("Teacher").transform;
@@ -54,7 +54,7 @@ public class ClassTests : SceneTest
         Assert.Equal(Vector3.zero, confiscated.localScale);
     }
 
-    [Fact] // J7
+    [Fact]
     public void TheBoardShowsAQuestionAndThePaperGetsANumberedBlockPerAnswer()
     {
         Classroom.Paced = true;

@@ -5,7 +5,7 @@ using Xunit;
 
 public class PlayerTests : SceneTest
 {
-    [Fact] // J1
+    [Fact]
     public void PickOutlinesHoldsAndThrows()
     {
         var ball = Find("Ball");
@@ -27,7 +27,7 @@ public class PlayerTests : SceneTest
         Assert.Equal("Ball", Find("Ball").GetComponent<MeshRenderer>().sharedMaterials[1].name);
     }
 
-    [Fact] // J2
+    [Fact]
     public void AThrownObjectScoresWithARisingGrowingPopup()
     {
         ThrowBall();
@@ -62,7 +62,7 @@ public class PlayerTests : SceneTest
         Assert.Equal(new Vector3(0, -9.81f, 0), Physics.gravity);
     }
 
-    [Fact] // J3
+    [Fact]
     public void ThrownAmmoIsDestroyedAfterItsDelay()
     {
         Run("hit Ball Student1");
@@ -84,7 +84,7 @@ public class PlayerTests : SceneTest
         Assert.False(Find("Ball") == null);
     }
 
-    [Fact] // J8
+    [Fact]
     public void HoldingTheButtonOnThePaperDrawsIntoACopyOfItsTexture()
     {
         Run("down 1", "frames 1", "mouse 400 0", "frames 11", "up 1", "mouse 400 300", "frames 10");
@@ -106,14 +106,14 @@ public class PlayerTests : SceneTest
         Assert.NotNull(Find("CrumpledPaper(Clone)"));
     }
 
-    [Fact] // J12
+    [Fact]
     public void DraggingWithTheRightButtonTurnsTheCamera()
     {
         Run("down 1", "frames 1", "mouse 600 300", "frames 10", "up 1", "frames 5");
         Assert.Equal(10, Find("Camera").transform.rotation.eulerAngles.y, 1);
     }
 
-    [Fact] // J19
+    [Fact]
     public void KeyAFiresTheNextFreeTnt()
     {
         Run("key A", "frames 1");

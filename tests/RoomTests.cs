@@ -7,7 +7,7 @@ using Xunit;
 
 public class RoomTests : SceneTest
 {
-    [Fact] // J9
+    [Fact]
     public void TheCountdownShowsMinutesAndSecondsAndReloadsAtZero()
     {
         Assert.Equal("00:59", Get<Text>("Countdown").text);
@@ -19,7 +19,7 @@ public class RoomTests : SceneTest
         Assert.NotNull(Find("Ball"));
     }
 
-    [Fact] // J10
+    [Fact]
     public void TheResetButtonLoadsSceneZeroAnew()
     {
         var ball = Find("Ball");
@@ -28,7 +28,7 @@ public class RoomTests : SceneTest
         Assert.NotNull(Find("Ball"));
     }
 
-    [Fact] // J11
+    [Fact]
     public void TheCardboardButtonTogglesVrAndRunsItsSprites()
     {
         var camera = Find("Camera");
@@ -42,7 +42,7 @@ public class RoomTests : SceneTest
         Assert.Equal("Cardboard0", Get<Image>("CardboardButton").sprite.name);
     }
 
-    [Fact] // J13
+    [Fact]
     public void TheBeamerShowsItsFramesInTurnAndBothFlicker()
     {
         Renderer beamer = Get<Renderer>("Beamer"), light = Get<Renderer>("BeamerLight");
@@ -60,14 +60,14 @@ public class RoomTests : SceneTest
         Assert.Equal(new[] { -0.1, 0 }, lightAlpha.OrderBy(a => a));
     }
 
-    [Fact] // J14
+    [Fact]
     public void SomethingInTheHoopPlaysItsSparks()
     {
         Run("hit Ball Hoop");
         Assert.All(Find("Hoop").GetComponentsInChildren<ParticleSystem>(), p => Assert.True(p.isPlaying && p.startSize == 0.1f));
     }
 
-    [Fact] // J15
+    [Fact]
     public void APenInThePenStopIsHeldStill()
     {
         var pencil = Get<Rigidbody>("Pencil");
@@ -80,21 +80,21 @@ public class RoomTests : SceneTest
         Assert.Equal(Vector3.zero, pencil.velocity);
     }
 
-    [Fact] // J16
+    [Fact]
     public void TheLockerSwingsOpen140Degrees()
     {
         Run("hit Ball Locker", "frames 70");
         Assert.InRange(Find("Locker").transform.rotation.eulerAngles.y, 139.9f, 142.4f);
     }
 
-    [Fact] // J17
+    [Fact]
     public void TheSwitchActivatesItsObjects()
     {
         Run("hit Ball Switch");
         Assert.True(Engine.Find("Surprise").activeSelf);
     }
 
-    [Fact] // J18
+    [Fact]
     public void AThrownObjectTogglesGravityAtMostOnceEveryThreeSeconds()
     {
         ThrowBall();
