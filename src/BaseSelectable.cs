@@ -79,7 +79,7 @@ public class BaseSelectable : MonoBehaviour {
         // Duplicates material 0 into an extra last slot. Example: a mesh with one material ends up
         // with slots 0 and 1, and slot 1 is the focus slot.
         List<Material> newMats = new List<Material>(GetComponent<MeshRenderer>().materials);
-        newMats.Add((newMats)[0]);
+        newMats.Add(newMats[0]);
         GetComponent<MeshRenderer>().materials = newMats.ToArray();
         _focusedMaterialIndex = newMats.Count - 1;
         // Renderer.materials returns a copy of the array. _mats is cached here, and every change

@@ -86,13 +86,12 @@ public class Questions : MonoBehaviour {
 
                         for (int i = 1; i < split.Length - 1; i++)
                         {
-                            var answers = map.Answers;
                             // A part equal to exactly two spaces followed by x is left out of the
                             // answers.
                             if (split[i] == "  x")
                                 continue;
 
-                            answers.Add(split[i]);                              //this function adds all answers to the list 
+                            map.Answers.Add(split[i]);                              //this function adds all answers to the list 
                         }
 
                         AllQuests.Add(map);
@@ -230,7 +229,7 @@ public class Questions : MonoBehaviour {
                     //spawn _questionblems sequentially next to each other with some gap
                     var go = Instantiate(_QuestionBlocks, _spawnPos + (_offset * counter), Quaternion.Euler(90.0f, 0.0f, 0.0f)) as GameObject;         //vector offset if you increment second + vector
                     // The Answer tag is what lets the next reset find and destroy these blocks.
-                    go.gameObject.tag = "Answer";
+                    go.tag = "Answer";
                     go.transform.localScale = new Vector3(0.03f, 0.03f, 0.03f);
                     go.transform.parent = GameObject.FindGameObjectWithTag("Paper").transform;
                     TextMesh mesh = go.GetComponent<TextMesh>();
@@ -244,8 +243,7 @@ public class Questions : MonoBehaviour {
 
     string GetQuestion(int lineNr)              //gets the question of the given line
     {
-        string q = AllQuests[lineNr].Quest;
-        return q;
+        return AllQuests[lineNr].Quest;
     }
 
 	/// <summary>

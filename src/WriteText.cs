@@ -40,9 +40,8 @@ public class WriteText : MonoBehaviour
             _ray.direction = Camera.main.transform.forward;
             bool rayForTexture = Physics.Raycast(_ray, out _hit, 10);
 
-            var _rayPoint = Vector2.zero;
             // Read even when the ray misses, so _lastPos can take a stale coordinate.
-            _rayPoint = _hit.textureCoord;
+            var _rayPoint = _hit.textureCoord;
             _rayPoint.x *= _tex.width;
             _rayPoint.y *= _tex.height;
 
@@ -88,8 +87,8 @@ public class WriteText : MonoBehaviour
     /// </summary>
     void DrawLine(Texture2D tex, int x1, int y1, int x0, int y0, Color col)
     {
-        int dy = (int)(y1 - y0);
-        int dx = (int)(x1 - x0);
+        int dy = y1 - y0;
+        int dx = x1 - x0;
         int stepx, stepy;
 
         if (dy < 0) { dy = -dy;  stepy = -1; }
