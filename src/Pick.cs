@@ -16,13 +16,13 @@ public class Pick : MonoBehaviour {
 
     [SerializeField]
     public LayerMask PickLayerMask;
-    private Camera _c;
+    private Camera _camera;
     private bool _pickActive;
     private BaseSelectable _selectedActor;
 
     void Awake()
     {
-        _c = GetComponent<Camera>();                //the camera component 
+        _camera = GetComponent<Camera>();                //the camera component 
     }
 
 	void Start ()
@@ -36,7 +36,7 @@ public class Pick : MonoBehaviour {
         //set the LookDirection
 
         //screen to world 
-        Vector3 screenToWordPoint = _c.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, _c.nearClipPlane));
+        Vector3 screenToWordPoint = _camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, _camera.nearClipPlane));
         
         //get the world position
         LookDirection = screenToWordPoint - transform.position;

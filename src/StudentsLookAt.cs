@@ -27,11 +27,11 @@ public class StudentsLookAt : MonoBehaviour
     {
         _player = GameObject.Find("Player");
 
-        Vector3 betweenOat = transform.position - _player.transform.position;
+        Vector3 playerToStudent = transform.position - _player.transform.position;
 
         // Measured before the rotation is reset below, against the vector from the player to this
         // student.
-        _angle = Vector3.Angle(transform.forward, betweenOat);
+        _angle = Vector3.Angle(transform.forward, playerToStudent);
 
         // This sets the global Random state, which affects every other Random caller.
         UnityEngine.Random.seed = System.Environment.TickCount;

@@ -41,9 +41,9 @@ public class WriteText : MonoBehaviour
             bool rayForTexture = Physics.Raycast(_ray, out _hit, 10);
 
             // Read even when the ray misses, so _lastPos can take a stale coordinate.
-            var _rayPoint = _hit.textureCoord;
-            _rayPoint.x *= _tex.width;
-            _rayPoint.y *= _tex.height;
+            var rayPoint = _hit.textureCoord;
+            rayPoint.x *= _tex.width;
+            rayPoint.y *= _tex.height;
 
             // Writing lasts while the mouse button is held and the ray hits something.
             _isWriting = rayForTexture && Input.GetMouseButton(0);
@@ -55,14 +55,14 @@ public class WriteText : MonoBehaviour
                     {
                         // Draws from the previous sample to the current one, joining the
                         // five-frame gaps into a stroke.
-                        DrawLine(_tex, (int)_lastPos.x, (int)_lastPos.y, (int)_rayPoint.x, (int)_rayPoint.y, Color.black);
+                        DrawLine(_tex, (int)_lastPos.x, (int)_lastPos.y, (int)rayPoint.x, (int)rayPoint.y, Color.black);
                         _tex.Apply();
                     }
                 }
 
             }
 
-            _lastPos = _rayPoint;
+            _lastPos = rayPoint;
             GetComponent<Renderer>().material.SetTexture("_MainTex", _tex);
 
             // Hitting the first child while not holding anything replaces this paper with the
