@@ -48,7 +48,7 @@ public class WriteText : MonoBehaviour
             // Writing lasts while the mouse button is held and the ray hits something.
             _isWriting = rayForTexture && Input.GetMouseButton(0);
 
-            if (_isWriting && rayForTexture)
+            if (_isWriting)
             {
                 if (_hit.collider.CompareTag("Paper"))
                 {
